@@ -58,6 +58,8 @@ namespace FOnlineCalc.Objects
         public int mSP = 0; //Модификатор очков действий
         public int php = 0; //Переменная для учета изменений от перка "Непоколебимый" или импланта "Здоровье"
         public bool MinusSP = false; //Чит на минус очки скилов
+        public List<Chip> AvailableChips = new List<Chip>(); //Список всех фишек
+        private List<Chip> AppliedChips = new List<Chip>(); //Примененные фишки
 
         public Chosen()
         {
@@ -242,6 +244,23 @@ namespace FOnlineCalc.Objects
                 FreeStatsPoint += 1;
             }
             return Stats[StInd];
+        }
+
+        public bool HasChip(Chip chip) //Применена ли фишка
+        {
+            return AppliedChips.Contains(chip);
+        }
+
+        public void ApplyChip(Chip chip)
+        {
+            chip.Apply(this);
+            AppliedChips.Add(chip);
+        }
+
+        public void RemoveChip(Chip chip)
+        {
+            chip.Remove(this);
+            AppliedChips.Remove(chip);
         }
 
         public void SetTagSkill(int ind /*Номер скилла*/, bool Tagnut /*Выбран скилл как таговый*/) //Установка значения тагнутости скилла
