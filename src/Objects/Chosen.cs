@@ -632,12 +632,10 @@ namespace FOnlineCalc.Objects
         }
 
         /// <summary>
-        /// The index is written into PerkList at SelectedPerkCount before any check, so a refused
-        /// perk still occupies that slot until overwritten.
+        /// The index is written into PerkList at SelectedPerkCount only once the perk is accepted.
         /// </summary>
         public bool AddCurPerk(int index, bool check) //Добавить перки
         {
-            PerkList[SelectedPerkCount] = index;
             if (!PerkIsAvailable)
             {
                 return false;
@@ -646,6 +644,7 @@ namespace FOnlineCalc.Objects
             {
                 return false;
             }
+            PerkList[SelectedPerkCount] = index;
             if (index == 44)
             {
                 LevelChange(true);
@@ -705,8 +704,8 @@ namespace FOnlineCalc.Objects
         }
 
 		/// <summary>
-		/// Effects apply only when count is positive and within CountQuest, but CountQuest is
-		/// reduced by count in every case.
+		/// Effects apply, and CountQuest is reduced by count, only when count is positive and
+		/// within CountQuest.
 		/// </summary>
 		public bool AddQuest(int id, int count){ //Добавить квесты
 			
@@ -731,8 +730,8 @@ namespace FOnlineCalc.Objects
 				{
 					Skill[i].SP += Que1[i];
 				}
+				Quest[id].CountQuest-=count;
 			}
-			Quest[id].CountQuest-=count;
 			return true;
 		}
 
