@@ -22,6 +22,7 @@ namespace FOnlineCalc
 
         public ChipSelect()
         {
+            InitializeComponent();
             InitializeCustomComponents();
         }
         private void InitializeCustomComponents()

@@ -64,6 +64,7 @@ namespace FOnlineCalc.Objects
         public Chosen()
         {
             CreateSkillsList();
+            CreateChipsList();
             FreeStatsPoint = 5;
             Level = 1;
             PerkIsAvailable = false;
@@ -165,6 +166,26 @@ namespace FOnlineCalc.Objects
                 a.MinValue = 0;
             }
             Skill.TrimExcess();
+        }
+
+        private void CreateChipsList() //Создает список фишек
+        {
+            AvailableChips.Add(new Chip() { Name = "Силач", Description = "Очки действия -2. Сила не опускается ниже 3.",
+                ApplyEffect = p => { p.CheckBruiser = true; p.mAP -= 2; }, RemoveEffect = p => { p.CheckBruiser = false; p.mAP += 2; } });
+            AvailableChips.Add(new Chip() { Name = "Тощий", Description = "Ловкость не опускается ниже 2.",
+                ApplyEffect = p => p.CheckHiloeTelo = true, RemoveEffect = p => p.CheckHiloeTelo = false });
+            AvailableChips.Add(new Chip() { Name = "Добрый натуралист", Description = "Боевые навыки -10, Санитар, Доктор, Красноречие и Торговля +15.",
+                ApplyEffect = p => p.GoodNaturalist = true, RemoveEffect = p => p.GoodNaturalist = false });
+            AvailableChips.Add(new Chip() { Name = "Умелый", Description = "Очки навыков за уровень +5, но перк дается раз в 4 уровня.",
+                ApplyEffect = p => { p.mSP += 5; p.PerkPerLvl = 4; }, RemoveEffect = p => { p.mSP -= 5; p.PerkPerLvl = 3; } });
+            AvailableChips.Add(new Chip() { Name = "Быстрый метаболизм", Description = "Скорость лечения +2, но сопротивления ядам и радиации равны нулю.",
+                ApplyEffect = p => { p.mHeal += 2; p.mRRes = 0; }, RemoveEffect = p => { p.mHeal -= 2; p.mRRes = 1; } });
+            AvailableChips.Add(new Chip() { Name = "Тяжелая рука", Description = "Урон в рукопашную +4.",
+                ApplyEffect = p => p.mHtH += 4, RemoveEffect = p => p.mHtH -= 4 });
+            AvailableChips.Add(new Chip() { Name = "Изящный", Description = "Шанс критического удара +10.",
+                ApplyEffect = p => p.mCrit += 10, RemoveEffect = p => p.mCrit -= 10 });
+            AvailableChips.Add(new Chip() { Name = "Камикадзе", Description = "Очередность +5, но шанс уклонения не учитывается.",
+                ApplyEffect = p => { p.mSeq += 5; p.mAC = 0; }, RemoveEffect = p => { p.mSeq -= 5; p.mAC = 1; } });
         }
 
         /// <summary>
