@@ -417,7 +417,7 @@ namespace FOnlineCalc.Objects
             }
             // Implants 8 to 18 map to params 1 to 11 through SetTo[i + 7]; implant 7 is the HP
             // implant handled above.
-            for (int i = 1; i < Impants.Length - 8; i++)
+            for (int i = 1; i < Impants.Length - 7; i++)
             {
                 if (Impants[i + 7] == 1)
                 {
