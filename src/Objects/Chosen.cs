@@ -93,7 +93,7 @@ namespace FOnlineCalc.Objects
 
         /// <summary>
         /// Skills are cloned so edits do not touch the source, but the perk list is shared and
-        /// PerkList, Quest, php and the Bruiser flags are not copied.
+        /// PerkList, Quest and the Bruiser flags are not copied.
         /// </summary>
         public Chosen(Chosen oldChosen) //Конструктор который копирует все скилы из объекта oldChosen в текущий объект, необходим для пересчетов значений
         {
@@ -134,6 +134,7 @@ namespace FOnlineCalc.Objects
             mHeal = oldChosen.mHeal;
             mCrit = oldChosen.mCrit;
             mSP = oldChosen.mSP;
+            php = oldChosen.php;
             MinusSP = oldChosen.MinusSP;
         }
 

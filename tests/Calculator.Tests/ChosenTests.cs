@@ -110,6 +110,9 @@ namespace Calculator.Tests
             Assert.Equal(6, p.getStatValue(1));
             Assert.Equal(78, p.getParamValue(0));
             Assert.Equal(39, p.getParamValue(11));
+            Chosen copy = new Chosen(p);
+            copy.UpdateBaseParam3();
+            Assert.Equal(78, copy.getParamValue(0)); //Копия не добавляет имплант Здоровье повторно
             p.UpdateBaseParam(false);
             Assert.Equal(39, p.getParamValue(11));
             p.setImplantList(Selection());
