@@ -92,8 +92,7 @@ namespace FOnlineCalc.Objects
         }
 
         /// <summary>
-        /// Skills are cloned so edits do not touch the source, but the perk list is shared and
-        /// PerkList, Quest and the Bruiser flags are not copied.
+        /// Skills are cloned so edits do not touch the source, but the perk and quest lists are shared.
         /// </summary>
         public Chosen(Chosen oldChosen) //Конструктор который копирует все скилы из объекта oldChosen в текущий объект, необходим для пересчетов значений
         {
@@ -114,7 +113,11 @@ namespace FOnlineCalc.Objects
             oldChosen.BaseParam.CopyTo(BaseParam, 0);
             oldChosen.SelectedPerksIndex.CopyTo(SelectedPerksIndex, 0);
             oldChosen.Impants.CopyTo(Impants, 0);
+            oldChosen.PerkList.CopyTo(PerkList, 0);
             perk = oldChosen.Perk;
+            Quest = oldChosen.Quest;
+            CheckBruiser = oldChosen.CheckBruiser;
+            CheckHiloeTelo = oldChosen.CheckHiloeTelo;
             curLog = oldChosen.curLog;
             CountBook = oldChosen.CountBook;
             PerkIsAvailable = oldChosen.PerkIsAvailable;

@@ -37,6 +37,8 @@ namespace Calculator.Tests
             }
             Assert.Equal(3, p.getStatValue(0));
             Assert.Equal(2, p.getStatValue(5));
+            Assert.Equal(3, new Chosen(p).ChangeStat(0, false));
+            Assert.Equal(2, new Chosen(p).ChangeStat(5, false));
         }
 
         [Fact]

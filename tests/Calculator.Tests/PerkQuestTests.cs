@@ -56,6 +56,9 @@ namespace Calculator.Tests
             Assert.Equal(14, p.getParamValue(8));
             Assert.Equal(2, p.Perk[3].CountPerk);
             Assert.Equal(3, p.GetPeList[0]);
+            Chosen copy = new Chosen(p);
+            copy.ResetImplants(); //Пересчет параметров копии по списку перков
+            Assert.Equal(14, copy.getParamValue(8));
             Assert.False(p.PerkIsAvailable);
             Assert.False(p.AddCurPerk(3, true));
 
@@ -161,6 +164,7 @@ namespace Calculator.Tests
             Assert.False(p.CheckAvailableQuest(0));
             p = NewPlayer(6);
             Assert.True(p.CheckAvailableQuest(0));
+            Assert.True(new Chosen(p).CheckAvailableQuest(0));
             p.AddQuest(0, 2); //Больше, чем осталось
             Assert.Equal(1, p.Quest[0].CountQuest);
             Assert.Equal(0, p.GetSkills[6].SP);
