@@ -104,8 +104,7 @@ namespace FOnlineCalc.Objects
             Skill.Clear();
             foreach (var a in oldChosen.Skill)
             {
-                Skills skill = (Skills)a.Clone();
-                Skill.Add(skill);
+                Skill.Add((Skills)a.Clone());
             }
            
             oldChosen.SelectedTreit.CopyTo(SelectedTreit, 0);
@@ -542,13 +541,13 @@ namespace FOnlineCalc.Objects
             get { return SelectedPerksIndex; }
         }
 
-        public bool isTaggedSkill(int ss)
+        public bool isTaggedSkill(int ind)
         {
-            if (ss == -1)
+            if (ind == -1)
             {
                 return false;
             }
-            return Skill[ss].isTagged;
+            return Skill[ind].isTagged;
         }
 
         /// <summary>
@@ -572,14 +571,14 @@ namespace FOnlineCalc.Objects
             }
             // Perks 54 to 60 each correspond to stats 0 to 6 and are refused once that stat
             // reaches 15.
-            int str = 54;
+            int StatPerk = 54;
             for (int i = 0; i < 7; i++) //Проверка на выбор перка "Харизма"
             {
-                if (Ind == str && Stats[i] >= 15)
+                if (Ind == StatPerk && Stats[i] >= 15)
                 {
                     return false;
                 }
-                str++;
+                StatPerk++;
             }
             int[] PeNStat = perk.PeMinStat;
             for (i = 0; i < PeNStat.Length; i++)
@@ -621,26 +620,26 @@ namespace FOnlineCalc.Objects
 			{
 				return false;
 			}
-			int[] PeNStat = Quest[id].QuMinStat;
-			for (i = 0; i < PeNStat.Length; i++)
+			int[] QuNStat = Quest[id].QuMinStat;
+			for (i = 0; i < QuNStat.Length; i++)
 			{
-				if (PeNStat[i] > Stats[i] && Stats[i] > 0)
+				if (QuNStat[i] > Stats[i] && Stats[i] > 0)
 				{
 					return false;
 				}
 			}
-			PeNStat = Quest[id].QuMinParam;
-			for (i = 0; i < PeNStat.Length; i++)
+			QuNStat = Quest[id].QuMinParam;
+			for (i = 0; i < QuNStat.Length; i++)
 			{
-				if (PeNStat[i] > BaseParam[i] && BaseParam[i] > 0)
+				if (QuNStat[i] > BaseParam[i] && BaseParam[i] > 0)
 				{
 					return false;
 				}
 			}
-			PeNStat = Quest[id].QuMinSkill;
-			for (i = 0; i < PeNStat.Length; i++)
+			QuNStat = Quest[id].QuMinSkill;
+			for (i = 0; i < QuNStat.Length; i++)
 			{
-				if (PeNStat[i] > Skill[i].Value && Skill[i].Value > 0)
+				if (QuNStat[i] > Skill[i].Value && Skill[i].Value > 0)
 				{
 					return false;
 				}
@@ -735,25 +734,25 @@ namespace FOnlineCalc.Objects
 		public bool AddQuest(int id, int count){ //Добавить квесты
 			
 			if(Quest[id].CountQuest>=count && count >0){
-				int[] Que1 = Quest[id].QuStat;
-				for (i = 0; i < Que1.Length; i++)
+				int[] QuStat = Quest[id].QuStat;
+				for (i = 0; i < QuStat.Length; i++)
 				{
-					Stats[i] += Que1[i];
+					Stats[i] += QuStat[i];
 				}
-				Que1 =  Quest[id].QuBaseParam;
-				for (i = 0; i < Que1.Length; i++)
+				QuStat =  Quest[id].QuBaseParam;
+				for (i = 0; i < QuStat.Length; i++)
 				{
-					BaseParam[i] += Que1[i];
+					BaseParam[i] += QuStat[i];
 				}
-				Que1 =  Quest[id].QuSkill;
-				for (i = 0; i < Que1.Length; i++)
+				QuStat =  Quest[id].QuSkill;
+				for (i = 0; i < QuStat.Length; i++)
 				{
-					Skill[i].Value += Que1[i];
+					Skill[i].Value += QuStat[i];
 				}
-				Que1 =  Quest[id].QuSP;
-				for (i = 0; i < Que1.Length; i++)
+				QuStat =  Quest[id].QuSP;
+				for (i = 0; i < QuStat.Length; i++)
 				{
-					Skill[i].SP += Que1[i];
+					Skill[i].SP += QuStat[i];
 				}
 				Quest[id].CountQuest-=count;
 			}
