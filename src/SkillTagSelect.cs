@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using FOnlineCalc.Objects;
 using FOnlineCalc.Properties;
-using FOnlineCalc;
 
 namespace FOnlineCalc
 {
@@ -30,8 +29,7 @@ namespace FOnlineCalc
         {
             
             mainForm = (MailForm)this.Owner;
-            // Assumes GetSkills has at least 18 entries.
-            for(int i = 0; i < 18; i++)
+            for(int i = 0; i < mainForm.Player.GetSkills.Count; i++)
             {
                 if (mainForm.Player.GetSkills[i].isTagged == false)
                 {
@@ -57,7 +55,7 @@ namespace FOnlineCalc
             if (SkillName.SelectedIndex != -1)
             {
                 
-                for (int i = 0; i < 18; i++)
+                for (int i = 0; i < mainForm.Player.GetSkills.Count; i++)
                 {
                     // List positions differ from skill indexes because tagged skills are skipped.
                     // If skill 0 is tagged, list item 0 is skill 1.

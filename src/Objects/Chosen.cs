@@ -403,7 +403,7 @@ namespace FOnlineCalc.Objects
             // param 0 of each perk is skipped here because AddCurPerk adds it directly.
             for (int i = 0; i < SelectedPerkCount; i++)
             {
-                for (int j = 1; j < 14; j++)
+                for (int j = 1; j < BaseParam.Length; j++)
                 {
                     BaseParam[j] += perk[SelectedPerksIndex[i]].PeBaseParam[j];
                 }
@@ -484,7 +484,7 @@ namespace FOnlineCalc.Objects
             BaseParam[11] = Stats[1] * 3 +20;
             BaseParam[12] = Stats[4] * 2+5+mSP;
             BaseParam[13] = Stats[0] / 2 + Stats[2];
-            for (int i = 1; i < 12; i++) //Учет имплантов
+            for (int i = 1; i < Impants.Length - 7; i++) //Учет имплантов
             {
                 if (Impants[i + 7] == 1)
                 {
@@ -492,7 +492,7 @@ namespace FOnlineCalc.Objects
                 }
             }
             int[] PeBasePar;
-            for (int i = 0; i < 12; i++) //Учет перков
+            for (int i = 0; i < PerkList.Length; i++) //Учет перков
             {
                 if (PerkList[i] >= 0)
                 {
@@ -572,7 +572,7 @@ namespace FOnlineCalc.Objects
             // Perks 54 to 60 each correspond to stats 0 to 6 and are refused once that stat
             // reaches 15.
             int StatPerk = 54;
-            for (int i = 0; i < 7; i++) //Проверка на выбор перка "Харизма"
+            for (int i = 0; i < Stats.Length; i++) //Проверка на выбор перка "Харизма"
             {
                 if (Ind == StatPerk && Stats[i] >= 15)
                 {
@@ -715,7 +715,7 @@ namespace FOnlineCalc.Objects
                 perk[index].CountPerk -= 1;
                 // At most 12 perks are recorded; further perks still change stats but are not
                 // stored in SelectedPerksIndex.
-                if (SelectedPerkCount < 12)
+                if (SelectedPerkCount < SelectedPerksIndex.Length)
                 {
                     SelectedPerksIndex[SelectedPerkCount] = index;
                     SelectedPerkCount += 1;
@@ -1027,7 +1027,7 @@ namespace FOnlineCalc.Objects
         public void setImplantList(ListBox.SelectedIndexCollection list)
         {
             bool Check = false;
-            for (int i = 0; i < 19; i++)
+            for (int i = 0; i < Impants.Length; i++)
             {
                 for (int j = 0; j < list.Count; j++)
                 {
@@ -1110,7 +1110,7 @@ namespace FOnlineCalc.Objects
 
         public void ResetImplants() //Сброс имплантов
         {
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < Stats.Length; i++)
             {
                 if (Impants[i] > 0)
                 {
