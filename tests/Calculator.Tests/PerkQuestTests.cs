@@ -57,7 +57,7 @@ namespace Calculator.Tests
             Assert.Equal(2, p.Perk[3].CountPerk);
             Assert.Equal(3, p.GetPeList[0]);
             Chosen copy = new Chosen(p);
-            copy.ResetImplants(); //Пересчет параметров копии по списку перков
+            copy.UpdateBaseParam(false); //Пересчет параметров копии по списку перков
             Assert.Equal(14, copy.getParamValue(8));
             Assert.False(p.PerkIsAvailable);
             Assert.False(p.AddCurPerk(3, true));
